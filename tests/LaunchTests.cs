@@ -22,10 +22,10 @@ public class LaunchTests : Play
 	public void LaterLaunchLeavesStoredFlags()
 	{
 		Begin(0);
-		PlayerPrefsX.SetBool(AppConstants.IS_ALREADY_ENTERED, true);
-		PlayerPrefsX.SetBool(AppConstants.BOY_LOCKED, false);
+		Run("wait 0.1");
+		Buy("girl Buy_Boy_Character", 0);
 		Run("wait 0.1");
 		Assert.False(PlayerPrefsX.GetBool(AppConstants.BOY_LOCKED));
-		Assert.False(PlayerPrefsX.GetBool(AppConstants.REMOVEADS_LOCKED));
+		Assert.True(PlayerPrefsX.GetBool(AppConstants.REMOVEADS_LOCKED));
 	}
 }

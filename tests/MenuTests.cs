@@ -10,7 +10,6 @@ public class MenuTests : Play
 	public void MenuStartsWithAdsAndTheExitDialogHidden()
 	{
 		Begin(1);
-		PlayerPrefsX.SetBool(AppConstants.REMOVEADS_LOCKED, true);
 		Run("wait 2");
 		Assert.Equal(-1, At("logo").x, 3);
 		Assert.True(Logged("ad: sequence 0 shown") && Logged("ad: banner shown") && Logged("analytics: screen on main menu"));
@@ -22,11 +21,15 @@ public class MenuTests : Play
 	[Fact]
 	public void WithAdsRemovedTheBannerIsHiddenOnlyWhereItExists()
 	{
-		Begin(1);
+		Begin(0);
+		Runtime.Frame();
+		Buy("noAds Buy_RemoveAds_ButtonClick", 1);
 		Run("wait 0.1");
 		Assert.False(Logged("ad: sequence") || Logged("ad: banner"));
 		Begin(1);
-		GSSdk.Instance.admobBanner = true;
+		Run("wait 0.1");
+		Buy("noAds Buy_RemoveAds_ButtonClick", 1);
+		Runtime.Log.Clear();
 		Run("wait 0.1");
 		Assert.True(Logged("ad: banner hidden"));
 		Assert.False(Logged("ad: sequence"));

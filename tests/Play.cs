@@ -7,6 +7,7 @@ using Xunit;
 /// <summary>Drives the game through the host's command method, as a player would.</summary>
 public abstract class Play
 {
+	/// <summary>Every test begins at launch: level 0 sets the locks and starts the store.</summary>
 	protected static void Begin(int level, int selected = 0)
 	{
 		Runtime.Reset();
@@ -15,6 +16,29 @@ public abstract class Play
 		GameManager.Instance.isMainMenu = false;
 		GameManager.Instance.isMiniGameFinised = false;
 		GSSdk.Instance.admobBanner = false;
+		Host.Load(0);
+		if (level == 0)
+			return;
+		Runtime.Frame();
+		Host.Load(level);
+	}
+
+	/// <summary>Buys in the store with the market paying, which only a test's own call may set.</summary>
+	protected static void Buy(string button, int thenLevel)
+	{
+		Runtime.MarketPays = true;
+		Host.Load(7);
+		Run("tap " + button);
+		Runtime.MarketPays = false;
+		Host.Load(thenLevel);
+	}
+
+	/// <summary>Buys the girl, chooses her, and goes to the level.</summary>
+	protected static void Girl(int level)
+	{
+		Begin(2, selected: -1);
+		Buy("girl Buy_Boy_Character", 2);
+		Run("wait 0.1", "tap girl GirlLogoPressed");
 		Host.Load(level);
 	}
 

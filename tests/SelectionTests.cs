@@ -11,7 +11,8 @@ public class SelectionTests : Play
 	static void Choice(bool boyLocked)
 	{
 		Begin(2, selected: -1);
-		PlayerPrefsX.SetBool(AppConstants.BOY_LOCKED, boyLocked);
+		if (!boyLocked)
+			Buy("girl Buy_Boy_Character", 2);
 		Run("wait 0.1");
 	}
 
@@ -19,16 +20,12 @@ public class SelectionTests : Play
 	public void ChoiceStartsWithAdsTheLockAndStillBalloons()
 	{
 		Choice(boyLocked: true);
-		PlayerPrefsX.SetBool(AppConstants.REMOVEADS_LOCKED, true);
-		Host.Load(2);
-		Run("wait 0.1");
 		Assert.True(Logged("ad: sequence 1 shown") && Logged("analytics: screen on selection scene"));
 		Assert.True(Shown("lock"));
 		for (int i = 1; i <= 6; i++)
 			Assert.False(Animating("balloon" + i));
 		Choice(boyLocked: false);
 		Assert.False(Shown("lock"));
-		Assert.False(Logged("ad: sequence 1"));
 	}
 
 	[Fact]

@@ -6,11 +6,8 @@ public class StoreTests : Play
 	/// <summary>The store's goods come from level 0.</summary>
 	static void Store(bool fromMenu = false)
 	{
-		Begin(0);
-		Run("wait 0.1");
-		GameManager.Instance.isMainMenu = fromMenu;
-		Host.Load(7);
-		Run("wait 0.1");
+		Begin(fromMenu ? 1 : 2);
+		Run("wait 0.1", fromMenu ? "tap store StoreButtonPressed" : "tap girl GirlLogoPressed", "wait 0.1");
 	}
 
 	[Fact]
@@ -40,9 +37,8 @@ public class StoreTests : Play
 	[Fact]
 	public void PaidPurchasesUnlockTheGirlAndRemoveAds()
 	{
-		Store();
+		Store(fromMenu: true);
 		Runtime.MarketPays = true;
-		GSSdk.Instance.admobBanner = true;
 		Run("tap girl Buy_Boy_Character");
 		Assert.False(PlayerPrefsX.GetBool(AppConstants.BOY_LOCKED));
 		Host.Load(2);
