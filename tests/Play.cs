@@ -42,6 +42,14 @@ public abstract class Play
 		Host.Load(level);
 	}
 
+	/// <summary>Pours each bottle into the container in the mini-game.</summary>
+	protected static void Pour(params int[] bottles)
+	{
+		Run("wait 0.1", "place containerCollider 0 -2");
+		foreach (int n in bottles)
+			Run("drag bottle" + n + " 0 -2", "place bottle" + n + "Collider 0 -2", "release", "wait 3.2");
+	}
+
 	protected static void Run(params string[] commands)
 	{
 		foreach (var command in commands)
