@@ -11,8 +11,9 @@ public class LaunchTests : Play
 		Assert.True(PlayerPrefsX.GetBool(AppConstants.IS_ALREADY_ENTERED));
 		Assert.True(PlayerPrefsX.GetBool(AppConstants.BOY_LOCKED));
 		Assert.True(PlayerPrefsX.GetBool(AppConstants.REMOVEADS_LOCKED));
+		Assert.Equal(new[] { "purchaseID:unlock_baby_girl", "purchaseID:remove_ads" }, Runtime.Log.FindAll(line => line.StartsWith("purchaseID:")));
 		Assert.Equal(new[] { "unlock_baby_girl", "remove_ads" }, System.Array.ConvertAll(Soomla.SoomlaTest.goods, g => g.ItemId));
-		Assert.NotEqual(0f, Find("loading").transform.localScale.x - 1);
+		Assert.NotEqual(1, Find("loading").transform.localScale.x);
 		Assert.False(Logged("level 1 loads"));
 		Run("wait 0.2");
 		Assert.True(Logged("level 1 loads"));
