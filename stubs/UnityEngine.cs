@@ -154,11 +154,8 @@ namespace UnityEngine
 
 		static void Resume(Func<Routine, bool> due)
 		{
-			foreach (var r in routines.ToList())
-			{
-				if (routines.Contains(r) && Objects.Contains(r.owner.gameObject) && due(r))
-					Step(r);
-			}
+			foreach (var r in routines.Where(due).ToList())
+				Step(r);
 		}
 
 		internal static void Doom(Object obj)
