@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine and renderer (UnityEngine), which cannot run here: a small runtime
 // with no drawing. Frames, Start and Update, coroutines, messages, levels, colliders and animators
-// run as ../shared/DESIGN.md says; Runtime is the one static place where the host and the tests
+// run as they do in Unity; Runtime is the one static place where the host and the tests
 // drive it. AndroidJavaClass and AndroidJavaObject stand in for the game's Android plug-in.
 using System;
 using System.Buffers.Binary;
@@ -485,7 +485,7 @@ namespace UnityEngine
 	{
 		public static string persistentDataPath
 		{
-			get { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "newborn-baby-clinic")).FullName; }
+			get { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "persistent-data")).FullName; }
 		}
 
 		/// <summary>The level loads at the end of the frame.</summary>

@@ -51,9 +51,11 @@ public class RatingTests : Play
 		Begin(1);
 		Run("tap email SendEmail", "wait 1");
 		Assert.Equal(-10, At("RatingDialog").x, 3);
-		string mail = Runtime.Log.Find(line => line.StartsWith("opens mailto:"));
-		Assert.Contains("?subject=Feeback%3A%20New%20Born%20Baby%20Super%20Clinic%20%7C%20v1.0%20%7C%20Android&body=", mail);
+		string mail = Runtime.Log.Find(line => line.StartsWith("opens mailto:")).Substring("opens ".Length);
+		Assert.Contains("?subject=Feeback%3A%20", mail);
+		Assert.Contains("%20%7C%20v1.0%20%7C%20Android&body=", mail);
 		Assert.DoesNotContain("+", mail);
+		Assert.DoesNotContain(" ", mail);
 	}
 
 	[Fact]
