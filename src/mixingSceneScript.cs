@@ -10,6 +10,7 @@ using System.Collections;
 public class mixingSceneScript : MonoBehaviour 
 {	
 	private bool isloadLevelCalled;
+	private bool isSpoonPressed;
 	private Vector2 bottle2Pos;
 	private Vector2 bottle4Pos;
 	private Vector2 bottle5Pos;
@@ -119,9 +120,9 @@ public class mixingSceneScript : MonoBehaviour
 			StartCoroutine(RunAnimations("bottle3","bottle3Drop","bottle3Cork",bottle3Pos));
 		}	
 		// A bottle counts as poured once its animation is more than 90% through. These checks
-		// repeat every frame after that, so the punch tween is requested again each frame while
-		// the spoon is enabled.
-		if(GameManager.Instance.selected ==0)
+		// repeat every frame after that until the spoon is pressed, so the punch tween is
+		// requested again each frame while the spoon waits for its tap.
+		if(GameManager.Instance.selected ==0 && !isSpoonPressed)
 		{
 			if(GameObject.Find("bottle2").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime >0.9f)
 			{
@@ -139,7 +140,7 @@ public class mixingSceneScript : MonoBehaviour
 				}
 			}
 		}
-		else if(GameManager.Instance.selected ==1)
+		else if(GameManager.Instance.selected ==1 && !isSpoonPressed)
 		{
 			if(GameObject.Find("bottle2").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime >0.9f)
 			{
@@ -193,6 +194,7 @@ public class mixingSceneScript : MonoBehaviour
 	/// </summary>
 	IEnumerator SpoonPressed()
 	{
+		isSpoonPressed = true;
 		GameObject.Find("spoon").GetComponent<tk2dButton>().enabled = false;
 		Destroy(GameObject.Find("spoon").GetComponent<iTween>());
 		Destroy(GameObject.Find("spoon2").GetComponent<iTween>());

@@ -62,6 +62,7 @@ public class MixingTests : Play
 		Begin(5);
 		Pour(2, 4, 5);
 		Run("tap spoon SpoonPressed");
+		Assert.False(Enabled("spoon"));
 		Assert.True(Shown("waterWhirl") && Find("water1").GetComponent<Animator>().enabled);
 		Run("wait 3", "wait 1.6");
 		Assert.Equal(2, At("bottle").x, 3);
