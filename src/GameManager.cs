@@ -98,8 +98,8 @@ public class GameManager {
 	
 	public void EnableTk2dAnimator(string obj)
 	{
-		// Plays the animator rather than setting enabled, so this is not the mirror image of
-		// DisableTk2dAnimator.
+		// Enables the animator that DisableTk2dAnimator turned off, then plays it.
+		GameObject.Find (obj).GetComponent<tk2dSpriteAnimator>().enabled = true;
 		GameObject.Find (obj).GetComponent<tk2dSpriteAnimator>().Play();
 	}
 	

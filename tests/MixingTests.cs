@@ -70,7 +70,7 @@ public class MixingTests : Play
 		Assert.False(Shown("spoon") || Shown("waterWhirl"));
 		Run("wait 0.5");
 		Assert.True(Logged("spoon2 animation completed"));
-		Assert.True(Shown("spoon3") && Find("spoon3").GetComponent<tk2dSpriteAnimator>().Playing);
+		Assert.True(Shown("spoon3") && Find("spoon3").GetComponent<tk2dSpriteAnimator>().Playing && Find("spoon3").GetComponent<tk2dSpriteAnimator>().enabled);
 		Assert.False(Shown("spoon2") || Shown("portion"));
 		Run("wait 1");
 		Assert.True(Shown("portion"));
