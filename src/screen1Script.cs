@@ -70,9 +70,10 @@ public class screen1Script : MonoBehaviour {
 
     void Update () {
 
-        // The rub sound is stopped at the start of every frame and replayed below only while the
-        // tissue overlaps the nose, so it is heard only during contact.
-        GameObject.Find("rubSound").GetComponent<AudioSource> ().Stop();
+        // The rub sound is stopped on every frame that the tissue does not rub the nose and
+        // started below when it does, so it is heard only during contact.
+        if(isNoseRemoved || !GameObject.Find("tissue").collider.bounds.Intersects(GameObject.Find ("noseCollider").collider.bounds))
+            GameObject.Find("rubSound").GetComponent<AudioSource> ().Stop();
        
         // isDiaperPressed is set partway through DiaperPressed, and this swap of visible tools
         // happens once, on the first frame after that. The isInSecondPhase flag keeps it from
@@ -107,7 +108,8 @@ public class screen1Script : MonoBehaviour {
         {
             if(GameObject.Find("tissue").collider.bounds.Intersects(GameObject.Find ("noseCollider").collider.bounds))
             {
-                GameObject.Find ("rubSound").GetComponent<AudioSource>().Play();
+                if(!GameObject.Find ("rubSound").GetComponent<AudioSource>().isPlaying)
+                    GameObject.Find ("rubSound").GetComponent<AudioSource>().Play();
                 GameManager.Instance.Fade("nose",ref alpha);   
             }
         }

@@ -23,8 +23,8 @@ public class screen2Script : MonoBehaviour
 	void Start ()
 	{
 		isRubSound = false;
-		// The rub sound is toggled on and off while the puff overlaps a patch, so it starts
-		// stopped and the flag starts false to match.
+		// The rub sound is started while the puff overlaps a patch, so it starts stopped and the
+		// flag starts false to match.
 		GameObject.Find("rubSound").GetComponent<AudioSource>().Stop();
 		isParticlesPlayed1 = false;
 		isParticlesPlayed2 = false;
@@ -109,11 +109,12 @@ public class screen2Script : MonoBehaviour
 		}
 		if(isPuffAppeared)
 		{
-			// Checked every frame while the puff is shown, so the drop sound and animation restart
-			// on each frame the colliders overlap.
+			// Checked every frame while the puff is shown; the drop sound starts only when it is not
+			// already playing, so it is not cut off on each frame the colliders overlap.
 			if(GameObject.Find("portionCollider").collider.bounds.Intersects(GameObject.Find ("dropCollider").collider.bounds))
 			{
-				GameObject.Find ("dropSound").GetComponent<AudioSource>().Play();
+				if(!GameObject.Find ("dropSound").GetComponent<AudioSource>().isPlaying)
+					GameObject.Find ("dropSound").GetComponent<AudioSource>().Play();
 				isBottleCollidedWithPuff = true;
 				Debug.Log("collided");
 				GameObject.Find("drop").renderer.enabled = true;
@@ -148,8 +149,8 @@ public class screen2Script : MonoBehaviour
 				isInRedness = true;
 				Debug.Log("inside Redness");
 				GameManager.Instance.Fade("redness1",ref alpha);
-				// Alternates per overlapping frame: starts the rub sound if the flag is clear,
-				// otherwise stops it if playing and clears the flag.
+				// Starts the rub sound if the flag is clear; once the sound has ended, clears the
+				// flag so that it starts again on the next overlapping frame.
 				if(!isRubSound)
 				{
 					Debug.Log("inside if");
@@ -159,7 +160,7 @@ public class screen2Script : MonoBehaviour
 				else
 				{
 					Debug.Log("inside else");
-					if(GameObject.Find("rubSound").GetComponent<AudioSource>().isPlaying)
+					if(!GameObject.Find("rubSound").GetComponent<AudioSource>().isPlaying)
 					{
 						Debug.Log("inside isplaying");
 						GameObject.Find("rubSound").GetComponent<AudioSource>().Stop();
@@ -182,7 +183,7 @@ public class screen2Script : MonoBehaviour
 				else
 				{
 					Debug.Log("inside else");
-					if(GameObject.Find("rubSound").GetComponent<AudioSource>().isPlaying)
+					if(!GameObject.Find("rubSound").GetComponent<AudioSource>().isPlaying)
 					{
 						Debug.Log("inside isplaying");
 						GameObject.Find("rubSound").GetComponent<AudioSource>().Stop();
