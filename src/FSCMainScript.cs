@@ -38,8 +38,8 @@ public class FSCMainScript : MonoBehaviour {
 		{
 			if (instance == null)
 			{
-				// Creating a MonoBehaviour with new leaves it unattached to any GameObject, so the
-				// instance made here has no scene objects of its own.
+				// Start keeps the scene's script here; before that, a MonoBehaviour made with new is
+				// unattached to any GameObject and has no scene objects of its own.
 				instance = new FSCMainScript();
 			}
 			
@@ -50,6 +50,7 @@ public class FSCMainScript : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
+		instance = this;
 		// Both laughs are stopped before one is chosen, so only the selected baby's sound plays.
 		GameObject.Find("boyLaugh").GetComponent<AudioSource>().Stop();
 		GameObject.Find("girlLaugh").GetComponent<AudioSource>().Stop();
@@ -196,6 +197,7 @@ enableButtons();
 				tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 				tex.Apply();
 				byte[] screenshot = tex.EncodeToPNG();
+				Destroy(tex);
 		
 				var wwwForm = new WWWForm();
 				wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");

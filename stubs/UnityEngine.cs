@@ -95,7 +95,7 @@ namespace UnityEngine
 				if (o is Component c)
 					c.gameObject.components.Remove(c);
 				else
-					Objects.Remove((GameObject)o);
+					Objects.Remove(o as GameObject);
 			}
 			routines.RemoveAll(r => doomed.Contains(r.owner) || doomed.Contains(r.owner.gameObject));
 			doomed.Clear();
@@ -577,7 +577,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Draws nothing: its PNG is a blank (black) image of its size.</summary>
-	public class Texture2D
+	public class Texture2D : Object
 	{
 		readonly int width;
 		readonly int height;
