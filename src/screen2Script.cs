@@ -382,7 +382,7 @@ public class screen2Script : MonoBehaviour
 		{
 			GameObject.Find("portionBottle2").GetComponent<tk2dButton>().enabled = false;
 			Destroy(GameObject.Find("portionBottle2").GetComponent<iTween>());
-			GameObject.Find("portionBottle2").GetComponent<Animator>().enabled = true;;
+			GameObject.Find("portionBottle2").GetComponent<Animator>().enabled = true;
 		}
 	}
 }
