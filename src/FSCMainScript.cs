@@ -301,8 +301,8 @@ enableButtons();
 	
 	private void HomeButtonPressed()
 	{
-		GameManager.Instance.isMiniGameFinised = false;
-		// Each of these handlers clears isMiniGameFinised before loading its scene.
+		GameManager.Instance.isMiniGameFinished = false;
+		// Each of these handlers clears isMiniGameFinished before loading its scene.
 		Application.LoadLevel(1);		
 	}
 	
@@ -339,14 +339,14 @@ enableButtons();
 	
 	private void exitYes()
 	{
-		GameManager.Instance.isMiniGameFinised = false;
+		GameManager.Instance.isMiniGameFinished = false;
 		Application.LoadLevel(2);
 	}
 	
 	private void  BackButtonPressed()
 	{
 		
-		GameManager.Instance.isMiniGameFinised = false;
+		GameManager.Instance.isMiniGameFinished = false;
 		Application.LoadLevel(4);
 	}
 	

@@ -11,7 +11,7 @@ public class GameManager {
 
 	#region PUBLIC_MEMBERS
 	public int selected;
-	public bool isMiniGameFinised;
+	public bool isMiniGameFinished;
 	public bool isWaitCalled;
 	public bool isMainMenu;
 	public bool isReturningFromStore;

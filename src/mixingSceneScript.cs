@@ -262,7 +262,7 @@ public class mixingSceneScript : MonoBehaviour
 	{
 		GameObject.Find("pouringSound").GetComponent<AudioSource>().Play();
 		yield return new WaitForSeconds(3);
-		GameManager.Instance.isMiniGameFinised = true;
+		GameManager.Instance.isMiniGameFinished = true;
 		Application.LoadLevel(4);
 	}
 

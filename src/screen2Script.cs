@@ -78,7 +78,7 @@ public class screen2Script : MonoBehaviour
 
 		// When returning with the mini-game finished, the bottle-making props are hidden and only
 		// the second bottle is offered, so the scene skips straight to the lotion step.
-		if(GameManager.Instance.isMiniGameFinised)
+		if(GameManager.Instance.isMiniGameFinished)
 		{
 			GameObject.Find("cap").renderer.enabled = false;
 			GameObject.Find("jug").renderer.enabled = false;
@@ -359,7 +359,7 @@ public class screen2Script : MonoBehaviour
 	{
 		// Opens the mini-game scene only while it is unfinished; once finished, taps on this
 		// bottle do nothing.
-		if(!GameManager.Instance.isMiniGameFinised)
+		if(!GameManager.Instance.isMiniGameFinished)
 		{
 			yield return new WaitForSeconds(1f);
 			Application.LoadLevel(5);

@@ -69,14 +69,14 @@ public class FinishTests : Play
 		foreach (var (button, level) in new[] { ("home HomeButtonPressed", 1), ("back BackButtonPressed", 4) })
 		{
 			Begin(6);
-			GameManager.Instance.isMiniGameFinised = true;
+			GameManager.Instance.isMiniGameFinished = true;
 			Run("wait 0.1", "tap " + button);
 			Assert.True(Logged("level " + level + " loads"));
-			Assert.False(GameManager.Instance.isMiniGameFinised);
+			Assert.False(GameManager.Instance.isMiniGameFinished);
 		}
 
 		Begin(6);
-		GameManager.Instance.isMiniGameFinised = true;
+		GameManager.Instance.isMiniGameFinished = true;
 		Run("wait 0.1", "tap replay ReplayButtonPressed", "tap replay ReplayButtonPressed");
 		Assert.All(new[] { "blackSheet", "exitDialog", "no", "yes" }, name => Assert.True(Shown(name)));
 		Assert.True(Enabled("no") && Enabled("yes"));
@@ -84,7 +84,7 @@ public class FinishTests : Play
 		Assert.False(Shown("exitDialog") || Enabled("yes"));
 		Run("tap replay ReplayButtonPressed", "tap yes exitYes");
 		Assert.True(Logged("level 2 loads"));
-		Assert.False(GameManager.Instance.isMiniGameFinised);
+		Assert.False(GameManager.Instance.isMiniGameFinished);
 	}
 
 	[Fact]

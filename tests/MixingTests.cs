@@ -77,9 +77,9 @@ public class MixingTests : Play
 		Run("wait 2");
 		Assert.Equal("spoon 1 new", Find("spoon3").GetComponent<tk2dSprite>().SpriteName);
 		Assert.True(Logged("sound: pouringSound plays"));
-		Assert.False(GameManager.Instance.isMiniGameFinised);
+		Assert.False(GameManager.Instance.isMiniGameFinished);
 		Run("wait 3.1");
-		Assert.True(GameManager.Instance.isMiniGameFinised);
+		Assert.True(GameManager.Instance.isMiniGameFinished);
 		Assert.True(Logged("level 4 loads"));
 	}
 }

@@ -14,7 +14,7 @@ public abstract class Play
 		GameManager.Instance.selected = selected;
 		GameManager.Instance.isWaitCalled = false;
 		GameManager.Instance.isMainMenu = false;
-		GameManager.Instance.isMiniGameFinised = false;
+		GameManager.Instance.isMiniGameFinished = false;
 		GSSdk.Instance.admobBanner = false;
 		Host.Load(0);
 		if (level == 0)
