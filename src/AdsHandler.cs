@@ -91,7 +91,7 @@ public class AdsHandler
 				
 	
 			//for heyzap
-			private void InitialzieHeyzap ()
+			private void InitializeHeyzap ()
 			{
 				HeyzapAds.start (lcHeyzapPubId, HeyzapAds.FLAG_NO_OPTIONS);
 			}
