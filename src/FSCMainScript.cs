@@ -12,7 +12,7 @@ public class FSCMainScript : MonoBehaviour {
 	
 	private static FSCMainScript instance;
 	
-	private GameObject BtnHome;
+	private GameObject BtnGroup;
 	private GameObject BtnReplay;
 	private GameObject BtnCapture;
 	private GameObject BtnFacebook;
@@ -86,7 +86,7 @@ public class FSCMainScript : MonoBehaviour {
 		AdsHandler.Instance.loadAndroidNative();
 		
 		
-		BtnHome = GameObject.Find("Buttons");
+		BtnGroup = GameObject.Find("Buttons");
 		
 		exitDialog = GameObject.Find("exitDialog");
 		isExitDialogShown = false;
@@ -237,7 +237,7 @@ enableButtons();
 	{
 		
 		Debug.Log("button are hidden");
-		BtnHome.SetActive (false);
+		BtnGroup.SetActive (false);
 
 	}
 	
@@ -354,7 +354,7 @@ enableButtons();
 	{
 		
 		Debug.Log("btn visible");
-		BtnHome.SetActive (true);
+		BtnGroup.SetActive (true);
 
 	}
 }
